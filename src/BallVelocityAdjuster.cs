@@ -51,16 +51,15 @@ public class BallVelocityAdjuster : MonoBehaviour
 		if (currentXVelocity == 0)
 		{
 			Vector3 correctedVelocity = rb.velocity;
-			// Uses the original direction's x, which is 0 when x was 0, so this only changes
-			// anything if the clamp above altered it.
-			correctedVelocity.x = (currentDirection * maximumVelocity).x;
+			// The direction is 0 on this axis, so it is raised to minimumVelocity as at Start.
+			correctedVelocity.x = minimumVelocity;
 			rb.velocity = correctedVelocity;
 		}
 		
 		if (currentYVelocity == 0)
 		{
 			Vector3 correctedVelocity = rb.velocity;
-			correctedVelocity.y = (currentDirection * maximumVelocity).y;
+			correctedVelocity.y = minimumVelocity;
 			rb.velocity = correctedVelocity;
 		}
 	}

@@ -17,13 +17,13 @@ public class RestrictBallPosition : MonoBehaviour
         float xPos = transform.position.x;
         float yPos = transform.position.y;
         
-        // Reverses the velocity while the ball is at or past the edge. If it is still outside on
-        // the next step, it reverses again and can stay stuck at the edge.
+        // Turns the velocity back toward the board while the ball is at or past the edge, so a
+        // ball still outside on the next step is not turned out again.
         if(Mathf.Abs(xPos) >= maxX)
         {
             print("OVER BOARD");
             
-            float newXVel = rb.velocity.x * -1;
+            float newXVel = -Mathf.Sign(xPos) * Mathf.Abs(rb.velocity.x);
             Vector3 correctedVelocity = rb.velocity;
             correctedVelocity.x = newXVel;
             rb.velocity = correctedVelocity;
@@ -35,7 +35,7 @@ public class RestrictBallPosition : MonoBehaviour
         {
             print("OVER BOARD");
             
-            float newYVel = rb.velocity.y * -1;
+            float newYVel = -Mathf.Sign(yPos) * Mathf.Abs(rb.velocity.y);
             Vector3 correctedVelocity = rb.velocity;
             correctedVelocity.y = newYVel;
             rb.velocity = correctedVelocity;

@@ -24,6 +24,7 @@ public class JobTests
     {
         GameObject obj = place("Ball", 0, 0);
         Rigidbody body = obj.AddComponent<Rigidbody>();
+        body.velocity = new Vector3(0, 1, 0);
         BallVelocityAdjuster adjuster = obj.AddComponent<BallVelocityAdjuster>();
         adjuster.minimumVelocity = minimum;
         adjuster.maximumVelocity = maximum;
@@ -42,11 +43,19 @@ public class JobTests
     {
         Rigidbody body = ball(3, 10, 0);
         Scene.step();
-        assertVelocity(3, 0, body);
+        assertVelocity(3, 1, body);
 
         body.velocity = new Vector3(0.6f, 0.8f, 0);
         Scene.step();
         assertVelocity(1.8f, 2.4f, body);
+
+        // An axis at 0 is raised to minimumVelocity.
+        body.velocity = new Vector3(0, 4, 0);
+        Scene.step();
+        assertVelocity(3, 4, body);
+        body.velocity = new Vector3(-4, 0, 0);
+        Scene.step();
+        assertVelocity(-4, 3, body);
     }
 
     [Fact]
@@ -68,13 +77,13 @@ public class JobTests
         GameObject paddle = place("Player", 0.5f, 0);
         paddle.AddComponent<Rigidbody>().velocity = new Vector3(0, paddleSpeed, 0);
         Scene.step();
-        assertVelocity(2, gainedY, body);
+        assertVelocity(2, 1 + gainedY, body);
     }
 
     [Fact]
     public void BallTurnsAtTheBoardsEdges()
     {
-        GameObject obj = place("Ball", 5, -5);
+        GameObject obj = place("Ball", 6, -6);
         Rigidbody body = obj.AddComponent<Rigidbody>();
         body.velocity = new Vector3(2, -3, 0);
         RestrictBallPosition restrict = obj.AddComponent<RestrictBallPosition>();
@@ -87,6 +96,9 @@ public class JobTests
         Console.SetOut(console);
         assertVelocity(-2, 3, body);
         Assert.Equal(2, output.ToString().Split("OVER BOARD").Length - 1);
+        // Still outside, it keeps heading back in.
+        Scene.step();
+        assertVelocity(-2, 3, body);
     }
 
     [Fact]
