@@ -21,7 +21,7 @@ public class CreateBlockCascade : MonoBehaviour
     {        
         // Used randomization instead of Invoke since Invoke fails to work when
         // you have too many objects
-        if (Time.time <= nextBlock) return;
+        if (Time.time > nextBlock)
         {
             // The int Random.Range overload excludes repeatTimeMax, so gaps run from repeatTimeMin
             // to repeatTimeMax minus one.
