@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 // One class, so the tests run one at a time over the stand-in's shared scene.
-public class JobTests
+public class ScriptTests
 {
-    public JobTests()
+    public ScriptTests()
     {
         Scene.clear();
     }
